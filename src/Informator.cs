@@ -75,13 +75,16 @@ public class Informator : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike StationEnter, this plays regardless of the sound setting; the next station name
-    /// follows 6 seconds later.
+    /// Plays the closing message; the next station name follows 6 seconds later.
     /// </summary>
     public void StationExit()
     {
         ItemAudio.clip = StationEnd;
-        ItemAudio.Play();
+        ItemAudio.volume = UserSettings.SoundVolume;
+        if (UserSettings.SoundEnabled)
+        {
+            ItemAudio.Play();
+        }
 
         Invoke("SayNextStation", 6f);
 

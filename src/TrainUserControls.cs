@@ -87,9 +87,8 @@ public class TrainUserControls : MonoBehaviour
             }
             actionCamRot.enabled = true;
 
-            // vertical is clamped to 0..1, so this branch is never taken and the lower height is
-            // always used.
-            if (vertical > 50)
+            // Above half throttle the cameras shake higher.
+            if (vertical > 0.5f)
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -171,7 +170,7 @@ public class TrainUserControls : MonoBehaviour
     void RealSwitchDoors()
     {
         GameController.Instance.EnableSpeed();
-        if (!train.canMove && NGameMenu.Instance.State ==MenuState.Null && GameController.Instance.ReadyFinish)
+        if (!train.canMove && NGameMenu.Instance.State ==NGameMenu.NGameMenuState.Default && GameController.Instance.ReadyFinish)
         {
             GameController.Instance.ReadyFinish = false;
             GameController.Instance.FinishStatus = true;

@@ -37,7 +37,7 @@ public class UICanvasColorer : MonoBehaviour
                     lastIntValue = lastValue;
                 }
             }
-            lastValue = textTemp.text;
+            this.lastValue = textTemp.text;
         }
         else
         {

@@ -103,18 +103,15 @@ public class UICoinCounter : MonoBehaviour
                 {
                     curLevel--;
                 }
-                // Post-increment shows lvlCur at the current level, then raises curLevel by one;
-                // the clamp below keeps it within 59.
-                targetNext.text = "" + UtilSkill.Instance.lvlCur[curLevel++];
+                targetNext.text = "" + UtilSkill.Instance.lvlCur[curLevel];
                 LevelMain.text = "" + (curLevel + 1);
                 AnimationKoef(Color.red, "-5");
             }
         }
         if (curLevel > 59)
             curLevel = 59;
-        // Integer division: fill is 0 until gold reaches the target, then 1 or more, e.g. 150/200
-        // gives 0.
-        res = goldCountValue / UtilSkill.Instance.lvlCur[curLevel];
+        // Fill is the fraction of the level target reached, e.g. 150/200 gives 0.75.
+        res = (float)goldCountValue / UtilSkill.Instance.lvlCur[curLevel];
     }
 
     private void AnimationKoef(Color curColor, string message)
@@ -267,7 +264,7 @@ public class UICoinCounter : MonoBehaviour
             Stats.Silver = 0;
         if (Stats.Exp < 0)
             Stats.Exp = 0;
-        res = goldCountValue / UtilSkill.Instance.lvlCur[curLevel];
+        res = (float)goldCountValue / UtilSkill.Instance.lvlCur[curLevel];
         StartCoroutine("Lerp");
         UtilSkill.Instance.Game = true;
         UtilSkill.Instance.QuickRes(curLevel);

@@ -48,7 +48,7 @@ public class UICoinsLabelColorer : MonoBehaviour
 					lastIntValue = lastValue;
 				}
 			}
-			lastValue = label.text;
+			this.lastValue = label.text;
 		}
 		else
 		{

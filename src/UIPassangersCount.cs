@@ -16,8 +16,7 @@ public class UIPassangersCount : MonoBehaviour
 	void Start() {
         if (!label) label = GetComponent<UILabel>();
         if (!label) Destroy(this);
-        // Seeded from tickets, not passengers, so the first frame may count as a change.
-        lastValue = GameController.Instance.tickets;
+        lastValue = GameController.Instance.passangersInTrain;
         startTime = -1f;
     }
 

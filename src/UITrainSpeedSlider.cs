@@ -15,7 +15,7 @@ public class UITrainSpeedSlider : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if (NGameMenu.Instance.State == NGameMenu.MenuState.Default)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Default)
 		{
 			val = Train.player.trainController.speed / Train.player.trainController.maxSpeed;
 			slider.value = val;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DepoController : MonoBehaviour
+{
+	void Start()
+	{
+		FindObjectOfType<MainMenu>().depo = this;
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.IO;
+
+// Strings from Resources/Localization.txt (key<TAB>English<TAB>Russian), by the system language.
+public static class Localizator
+{
+	public static bool isInited;
+	static Dictionary<string, string> table = new Dictionary<string, string>();
+
+	public static void Init()
+	{
+		int column = Application.systemLanguage == SystemLanguage.Russian ? 2 : 1;
+		table.Clear();
+		foreach (string line in File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Localization.txt")))
+		{
+			string[] parts = line.Split('\t');
+			table[parts[0]] = parts[column];
+		}
+		isInited = true;
+	}
+
+	public static string GetString(string key)
+	{
+		if (!isInited)
+			Init();
+		string value;
+		return table.TryGetValue(key, out value) ? value : key;
+	}
+}
