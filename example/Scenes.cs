@@ -71,7 +71,7 @@ public static partial class Scenes
 		root.SetActive(false);
 		Transform r = root.transform;
 
-		Add<GameController>("GameController", r);
+		var gc = Add<GameController>("GameController", r);
 		Add<NGameMenu>("NGameMenu", r);
 		var informator = Add<Informator>("Informator", r);
 		informator.ItemAudio = informator.gameObject.AddComponent<AudioSource>();
@@ -242,7 +242,6 @@ public static partial class Scenes
 		pers.loosePers = Label("GameOverCharacter", pers.window.transform).gameObject;
 		pers.loosePers.GetComponent<UILabel>().text = "the driver is sacked";
 
-		var gc = GameController.Instance;
 		gc.Handle = handle;
 		gc.ControlsWidget = controls.GetComponent<UIWidget>();
 		gc.SpeedHelp = speedHelp;
