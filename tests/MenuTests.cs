@@ -228,7 +228,7 @@ public class MenuTests : Play
 		Assert.False(cuts.MainCam.activeSelf);
 		AssertCut(cuts, 2);
 		cuts.TrainsCut[2].SetActive(false);
-		foreach (Camera c in cuts.cameraItems[2].cameras) c.gameObject.SetActive(false);
+		foreach (Camera c in cuts.cameraItems[2].cameras) c.gameObject.SetActive(true);
 		Wait(4.8f);
 		AssertCut(cuts, -1);
 		Wait(0.2f);
