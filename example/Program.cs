@@ -98,6 +98,8 @@ static class Program
 			if (l.enabled && Visible(l.transform)) sb.AppendLine(l.name + ": " + l.text);
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
 			if (t.enabled) sb.AppendLine(t.name + ": " + t.text);
+		foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>())
+			if (i.fillAmount < 1f) sb.AppendLine(i.name + ": filled " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
 		if (Train.player)
 		{
 			sb.AppendLine("speed: " + (Train.player.trainController.speed * 3.6f).ToString("0.0", CultureInfo.InvariantCulture) + " km/h");

@@ -38,7 +38,7 @@ namespace UnityEngine
 				if (pair.Value is Component && !(pair.Value is Transform))
 					Remap(pair.Value, map);
 			foreach (var o in map.Values)
-				if (o is GameObject && o != clone) ((GameObject)o).asset = false;
+				if (o is GameObject && !ReferenceEquals(o, clone)) ((GameObject)o).asset = false;
 			clone.name = source.name + "(Clone)";
 			if (place)
 			{
