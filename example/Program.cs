@@ -100,6 +100,8 @@ static class Program
 			if (t.enabled) sb.AppendLine(t.name + ": " + t.text);
 		foreach (Image i in UnityEngine.Object.FindObjectsOfType<Image>())
 			if (i.fillAmount < 1f) sb.AppendLine(i.name + ": filled " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+		foreach (Slider s in UnityEngine.Object.FindObjectsOfType<Slider>())
+			sb.AppendLine(s.name + ": slider at " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
 		if (Train.player)
 		{
 			sb.AppendLine("speed: " + (Train.player.trainController.speed * 3.6f).ToString("0.0", CultureInfo.InvariantCulture) + " km/h");

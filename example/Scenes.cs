@@ -235,7 +235,7 @@ public static partial class Scenes
 		tally.gameOver = Add<LocalizedUILabel>("GameOverLabel", tt);
 		tally.gameOver.key = "gameOver";
 		tally.Win = tally.gameObject.AddComponent<AudioSource>();
-		var pers = Add<WinLoosePers>("WinLoosePers", r);
+		var pers = Add<WinLoosePers>("WinLoosePers", tt);
 		pers.window = Hidden("ResultWindow", pers.transform);
 		pers.winPers = Label("WinCharacter", pers.window.transform).gameObject;
 		pers.winPers.GetComponent<UILabel>().text = "the driver smiles";

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.IO;
 
 // Strings from Resources/Localization.txt (key<TAB>English<TAB>Russian), by the system language.
 public static class Localizator
@@ -12,7 +11,7 @@ public static class Localizator
 	{
 		int column = Application.systemLanguage == SystemLanguage.Russian ? 2 : 1;
 		table.Clear();
-		foreach (string line in File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Localization.txt")))
+		foreach (string line in Resources.Load<TextAsset>("Localization").text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
 		{
 			string[] parts = line.Split('\t');
 			table[parts[0]] = parts[column];

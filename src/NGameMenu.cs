@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Game scene menu state: Default while driving, CityWin once the player continues after a won run.
+// Game scene menu state: CityWin while the player continues after a won run (winNow), else Default.
 public class NGameMenu : MonoBehaviour
 {
 	public static NGameMenu Instance;
@@ -15,9 +15,6 @@ public class NGameMenu : MonoBehaviour
 
 	void Update()
 	{
-		if (winNow)
-		{
-			State = NGameMenuState.CityWin;
-		}
+		State = winNow ? NGameMenuState.CityWin : NGameMenuState.Default;
 	}
 }

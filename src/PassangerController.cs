@@ -26,13 +26,13 @@ public class PassangerController : MonoBehaviour
 				target = GameController.Instance.GetNearestTarget(transform.position);
 				state = PState.goingToTrain;
 			}
-			Walk(target);
+			Walk(target.position);
 		}
 	}
 
-	void Walk(Transform to)
+	void Walk(Vector3 to)
 	{
-		transform.position = Vector3.MoveTowards(transform.position, to.position, speed * character.moveSpeedMultiplier * Time.deltaTime);
+		transform.position = Vector3.MoveTowards(transform.position, to, speed * character.moveSpeedMultiplier * Time.deltaTime);
 	}
 
 	public void OnReach()
@@ -48,9 +48,11 @@ public class PassangerController : MonoBehaviour
 	IEnumerator GoAway(Transform exit)
 	{
 		GameController.Instance.passangersInTrain--;
-		while (transform.position != exit.position)
+		// The exit is on the train, which may leave: walk to where it was.
+		Vector3 to = exit.position;
+		while (transform.position != to)
 		{
-			Walk(exit);
+			Walk(to);
 			yield return null;
 		}
 		Destroy(gameObject);

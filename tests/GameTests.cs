@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GameTests : Play
@@ -145,6 +146,20 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void RidersStillLeavingWhenTheTrainDepartsWalkToWhereTheDoorWasAndGo()
+	{
+		StartGame();
+		ServeAndDrive();
+		var riders = new List<PassangerController>(Train.player.GetComponentsInChildren<PassangerController>());
+		Doors();
+		Wait(1.5f);
+		Doors();
+		Slide("ThrottleSlider", 0.5f);
+		Wait(30f);
+		Assert.All(riders, p => Assert.True(p == null));
+	}
+
+	[Fact]
 	public void RidersAreReleasedOnlyAwayFromTheirStationAndBoardOnlyOnce()
 	{
 		StartGame();
@@ -231,20 +246,28 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void ContinuingAWinDrivesOnUntilTicketsReachTheMaximumThenTheRunIsLost()
+	public void ContinuingAWinDrivesOnInTheDefaultStateAndResumingAtTheTicketMaximumLosesTheRun()
 	{
 		FinishRun();
 		Send("GameController", "ResumeGame");
 		Assert.Equal(0f, Alpha("Tally"));
+		Assert.True(Find("WinCharacter").transform.GetComponentInParent<UICoinCounter>());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(NGameMenu.NGameMenuState.CityWin, NGameMenu.Instance.State);
+		Wait(1f);
+		Assert.Equal(NGameMenu.NGameMenuState.Default, NGameMenu.Instance.State);
 		Doors();
 		Slide("ThrottleSlider", 0.5f);
 		Wait(2f);
 		Assert.True(Speed > 0f);
-		Assert.Equal(0f, Alpha("Tally"));
+		Assert.Equal(Speed / Train.player.trainController.maxSpeed, Find("SpeedBar").GetComponent<Slider>().value, 1);
 		GC.tickets = GC.maxTickets;
 		Wait(3f);
+		Assert.False(Tally.GameOver);
+		FinishRun();
+		GC.tickets = GC.maxTickets;
+		Send("GameController", "ResumeGame");
+		Wait(0.5f);
 		Assert.True(Tally.GameOver);
 		Assert.Equal(1f, Alpha("Tally"));
 		Assert.False(Active("ResumeButton"));

@@ -1,8 +1,10 @@
 // Stand-in for the engine's player loop and services: the frame loop that a host drives (Engine),
-// Time on a simulated clock, Application, Input fed by the host, in-memory PlayerPrefs and scene loading.
+// Time on a simulated clock, Application, Resources read from the build folder, Input fed by the host,
+// in-memory PlayerPrefs and scene loading.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -266,6 +268,21 @@ namespace UnityEngine
 		}
 		public static bool isLoadingLevel { get { return Engine.pendingScene != null; } }
 		public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(Engine.BuildList[index]); }
+	}
+
+	// A Resources folder is copied beside the build; its text files load as TextAssets by name.
+	public static class Resources
+	{
+		public static T Load<T>(string path) where T : Object
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+			return File.Exists(file) ? new TextAsset { name = path, text = File.ReadAllText(file) } as T : null;
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		public string text;
 	}
 
 	public static class Input
