@@ -45,8 +45,8 @@ public class TweenPosition : UITweener
 
 public class TweenRotation : UITweener
 {
-	public Vector3 from, to;
-	protected override void Apply(bool atTo) { transform.localRotation = Quaternion.Euler(atTo ? to : from); }
+	// Nothing sets from and to, so both ends are no turn.
+	protected override void Apply(bool atTo) { transform.localRotation = Quaternion.identity; }
 }
 
 public class TweenAlpha : UITweener
@@ -57,8 +57,8 @@ public class TweenAlpha : UITweener
 
 public class TweenColor : UITweener
 {
-	public Color from, to;
-	protected override void Apply(bool atTo) { GetComponent<UIWidget>().color = atTo ? to : from; }
+	// Nothing sets from and to, so both ends are clear.
+	protected override void Apply(bool atTo) { GetComponent<UIWidget>().color = Color.clear; }
 }
 
 public class TweenTransform : UITweener

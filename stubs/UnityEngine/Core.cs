@@ -25,8 +25,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null, false, Vector3.zero, Quaternion.identity); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false, Vector3.zero, Quaternion.identity); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Instantiate(original, null, true, position, rotation); }
 
 		static T Instantiate<T>(T original, Transform parent, bool place, Vector3 position, Quaternion rotation) where T : Object
@@ -146,7 +144,6 @@ namespace UnityEngine
 		internal bool dontDestroy;
 		Transform transformValue;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool asAsset)
 		{
@@ -206,9 +203,9 @@ namespace UnityEngine
 		// As the engine's serializer does, public lists, arrays and strings are never null.
 		static void InitSerializedFields(object c)
 		{
-			foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+				if (!f.IsPublic || f.GetValue(c) != null) continue;
 				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 				else if (f.FieldType == typeof(string)) f.SetValue(c, "");
 				else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
@@ -221,8 +218,6 @@ namespace UnityEngine
 				if (c is T) return (T)(object)c;
 			return default(T);
 		}
-		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
 
 		public static GameObject Find(string name)
 		{
@@ -284,8 +279,6 @@ namespace UnityEngine
 			foreach (var child in t.children)
 				Collect(child, found, includeInactive);
 		}
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -300,7 +293,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour && gameObject != null) ((MonoBehaviour)this).Refresh(gameObject.inScene && gameObject.activeInHierarchy);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine
@@ -308,14 +300,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string methodName;
-		internal float waitUntil;
 		internal bool done;
-	}
-
-	public class WaitForSeconds
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -392,7 +377,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == (object)this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -413,14 +397,9 @@ namespace UnityEngine
 			foreach (var c in Engine.coroutines)
 				if (c.owner == (object)this && c.methodName == methodName) c.done = true;
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (var c in Engine.coroutines)
-				if (c.owner == (object)this) c.done = true;
-		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal List<Transform> children = new List<Transform>();
 		Transform parentValue;
@@ -440,11 +419,6 @@ namespace UnityEngine
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -468,7 +442,6 @@ namespace UnityEngine
 			Vector3 d = point - position;
 			if (d.magnitude > 0f) rotation = Quaternion.LookRotation(d);
 		}
-		public void Translate(Vector3 translation) { position += translation; }
 	}
 
 	// A sphere trigger: the frame loop sends OnTriggerEnter/OnTriggerExit when two start or stop overlapping.

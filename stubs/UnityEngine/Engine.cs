@@ -80,7 +80,7 @@ namespace UnityEngine
 			{
 				if (c.done) continue;
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) c.done = true;
-				else if (Time.time >= c.waitUntil) Step(c);
+				else Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
 			Broadcast("LateUpdate");
@@ -98,7 +98,6 @@ namespace UnityEngine
 				{
 					loads.Remove(op);
 					op.progress = 1f;
-					op.isDone = true;
 					pendingScene = op.scene;
 				}
 			}
@@ -123,13 +122,6 @@ namespace UnityEngine
 				if (mb.onEnabled && mb.started && !mb.destroyed) mb.Call(message);
 		}
 
-		// Host: sends OnApplicationFocus / OnApplicationPause to every active script.
-		public static void SendToAll(string message, bool value)
-		{
-			foreach (var mb in MonoBehaviour.all.ToArray())
-				if (mb.onEnabled && !mb.destroyed) mb.Call(message, value, true);
-		}
-
 		static void RunInvokes()
 		{
 			while (true)
@@ -147,13 +139,7 @@ namespace UnityEngine
 
 		internal static void Step(Coroutine c)
 		{
-			if (!c.routine.MoveNext())
-			{
-				c.done = true;
-				return;
-			}
-			var wait = c.routine.Current as WaitForSeconds;
-			if (wait != null) c.waitUntil = Time.time + wait.seconds;
+			if (!c.routine.MoveNext()) c.done = true;
 		}
 
 		static void CheckTriggers()
@@ -296,10 +282,8 @@ namespace UnityEngine
 		}
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
@@ -310,7 +294,6 @@ namespace UnityEngine
 		internal string scene;
 		public float progress { get; internal set; }
 		public bool allowSceneActivation = true;
-		public bool isDone { get; internal set; }
 	}
 }
 

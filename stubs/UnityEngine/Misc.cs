@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
@@ -19,30 +18,24 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Space, Return, Escape,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		None, K, R, S, T, W
 	}
 
-	public enum SystemLanguage { English, Russian, German, French, Spanish, Unknown }
+	public enum SystemLanguage { English, Russian }
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : Attribute
 	{
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 
 	public class HideInInspector : Attribute { }
-
-	public class SerializeField : Attribute { }
 
 	public struct Color
 	{
@@ -54,7 +47,6 @@ namespace UnityEngine
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color Lerp(Color a, Color b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -65,8 +57,6 @@ namespace UnityEngine
 		public override bool Equals(object other) { return other is Color c && this == c; }
 		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-		public static implicit operator Color32(Color c) { return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a)); }
-		static byte ToByte(float f) { return (byte)Mathf.RoundToInt(Mathf.Clamp01(f) * 255f); }
 	}
 
 	public struct Color32
@@ -75,30 +65,13 @@ namespace UnityEngine
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
 
-	public struct Keyframe
-	{
-		public float time, value;
-		public Keyframe(float time, float value) { this.time = time; this.value = value; }
-	}
-
 	[Serializable]
 	public class AnimationCurve
 	{
-		public Keyframe[] keys;
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		// Linear between keys, clamped at the ends.
+		// No curve is built with keys, so every curve is flat at 0.
 		public float Evaluate(float time)
 		{
-			if (keys.Length == 0)
-				return 0f;
-			if (time <= keys[0].time)
-				return keys[0].value;
-			for (int i = 1; i < keys.Length; i++)
-			{
-				if (time < keys[i].time)
-					return Mathf.Lerp(keys[i - 1].value, keys[i].value, (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time));
-			}
-			return keys[keys.Length - 1].value;
+			return 0f;
 		}
 	}
 
@@ -125,11 +98,10 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string lastTrigger;
 		Dictionary<string, float> floats;
 		public void SetFloat(string name, float value) { (floats ??= new Dictionary<string, float>())[name] = value; }
 		public float GetFloat(string name) { return floats != null && floats.TryGetValue(name, out float v) ? v : 0f; }
-		public void SetTrigger(string name) { lastTrigger = name; }
+		public void SetTrigger(string name) { }
 	}
 
 	public class Camera : Behaviour { }
@@ -155,7 +127,6 @@ namespace UnityEngine
 		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public Material() { }
 		public Material(Material source) { name = source.name; textures = new Dictionary<string, Texture>(source.textures); }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetTexture(string name, Texture value) { textures[name] = value; }
 		public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture t) ? t : null; }
 	}
