@@ -25,9 +25,7 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Instantiate(original, null, true, position, rotation); }
-
-		static T Instantiate<T>(T original, Transform parent, bool place, Vector3 position, Quaternion rotation) where T : Object
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			var map = new Dictionary<object, object>();
@@ -38,12 +36,8 @@ namespace UnityEngine
 			foreach (var o in map.Values)
 				if (o is GameObject && !ReferenceEquals(o, clone)) ((GameObject)o).asset = false;
 			clone.name = source.name + "(Clone)";
-			if (place)
-			{
-				clone.transform.position = position;
-				clone.transform.rotation = rotation;
-			}
-			clone.transform.SetParent(parent, false);
+			clone.transform.position = position;
+			clone.transform.rotation = rotation;
 			clone.asset = false;
 			clone.Refresh();
 			return (T)map[original];
@@ -259,11 +253,6 @@ namespace UnityEngine
 				if (c != null) return c;
 			}
 			return default(T);
-		}
-		public T GetComponentInChildren<T>()
-		{
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
