@@ -22,6 +22,7 @@ public class EndGameNextButton : MonoBehaviour
     int numMap;
 
     bool accessBtn;
+    bool slidersOn = true;
 
     void Start()
     {
@@ -80,6 +81,7 @@ public class EndGameNextButton : MonoBehaviour
     public void OnPause()
     {
 
+        slidersOn = false;
         foreach (Image im in slidersIm)
         {
             im.enabled = false;
@@ -104,6 +106,7 @@ public class EndGameNextButton : MonoBehaviour
         if (!tutor)
         {
             CanvasCustom.SetActive(true);
+            slidersOn = true;
             foreach (Image im in slidersIm)
             {
                 im.enabled = true;
@@ -112,13 +115,14 @@ public class EndGameNextButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Slider images hide while the app lacks focus or is paused and reappear when it returns.
+    /// Slider images hide while the app lacks focus or is paused and reappear when it returns,
+    /// unless OnPause hid them.
     /// </summary>
     void OnApplicationFocus(bool hasFocus)
     {
         foreach (Image im in slidersIm)
         {
-            im.enabled = hasFocus;
+            im.enabled = hasFocus && slidersOn;
         }
     }
 
@@ -126,7 +130,7 @@ public class EndGameNextButton : MonoBehaviour
     {
         foreach (Image im in slidersIm)
         {
-            im.enabled = !pauseStatus;
+            im.enabled = !pauseStatus && slidersOn;
         }
     }
 

@@ -183,7 +183,7 @@ public class UICoinCounter : MonoBehaviour
         }
         else
         {
-            // Level-up window opens once per finish; endStat is never cleared here.
+            // Level-up window opens once per finish; StartCounters clears endStat for the next one.
             if (GameController.Instance.FinishStatus && endStat == false)
             {
                 WinLoosePers.Instance.OpenLvlUp();
@@ -233,6 +233,7 @@ public class UICoinCounter : MonoBehaviour
     {
         if (Stats.Exp < 0)
             Stats.Exp = 0;
+        endStat = false;
         EndGameNextButton.Instance.OnPause();
         EndGameNextButton.Instance.UpdateInfo();
         Timer.Instance.CheckTimeFinal();

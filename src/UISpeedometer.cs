@@ -45,8 +45,8 @@ public class UISpeedometer : MonoBehaviour
         else
         {
             CDebug.Log("миль/ч");
-            // This factor turns metres per second into the shown mph figure.
-            speedKoef = 2.52f;
+            // Converts metres per second to mph.
+            speedKoef = 2.237f;
             speedMetric = "миль/ч";
             if (Application.systemLanguage == SystemLanguage.English)
             {

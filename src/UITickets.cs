@@ -36,10 +36,11 @@ public class UITickets : MonoBehaviour {
         // Scheduled every frame, so lights go off about 1 s after Update stops running; while it
         // runs the pending calls keep firing.
         Invoke("DisableLights", 1f);
+        }
         // Example: 3 of 6 tickets gives a colour halfway between the two.
         label.color = Color.Lerp(normColor, overSpeedColor, (float)GameController.Instance.tickets / GameController.Instance.maxTickets);
         label.effectColor = Color.Lerp(normOutlineColor, overSpeedOutlineColor, (float)GameController.Instance.tickets / GameController.Instance.maxTickets);
-    } }
+    }
     void DisableLights()
     {
         lightsOn.gameObject.SetActive(false);

@@ -11,7 +11,7 @@ public class UITutorialDepoButton : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        widget = GetComponent<UIWidget>();
     }
 
     void Update()

@@ -69,7 +69,7 @@ public class GameTests : Play
 		StartGame();
 		Slide("ThrottleSlider", 0.4f);
 		Wait(5f);
-		Assert.Equal("25", Label("Speedometer"));
+		Assert.Equal("22", Label("Speedometer"));
 		Assert.Equal("mph", Label("SpeedUnit"));
 		Assert.Equal("30", Label("SpeedLimit"));
 		Wait(15f);
@@ -272,6 +272,8 @@ public class GameTests : Play
 		Assert.Equal(1f, Alpha("Tally"));
 		Assert.False(Active("ResumeButton"));
 		Assert.True(Tally.gameOver.enabled && !Tally.winLabel.enabled);
+		Wait(5f);
+		Assert.True(Active("GameOverCharacter") && !Active("WinCharacter"));
 	}
 
 	[Fact]
